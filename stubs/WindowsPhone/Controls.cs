@@ -65,6 +65,30 @@ namespace System.Windows.Controls
     }
 }
 
+namespace System.Windows.Controls.Primitives
+{
+    // What the Pivot and the ListPicker share: SelectionChanged is raised on a change only
+    public class Selector : FrameworkElement
+    {
+        internal int selectedIndex;
+
+        public int SelectedIndex
+        {
+            get { return selectedIndex; }
+            set
+            {
+                if (value != selectedIndex)
+                {
+                    selectedIndex = value;
+                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+                }
+            }
+        }
+
+        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
+    }
+}
+
 namespace System.Windows.Input
 {
     public class GestureEventArgs : RoutedEventArgs

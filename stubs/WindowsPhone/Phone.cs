@@ -3,6 +3,7 @@
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Navigation;
 
 namespace Microsoft.Phone.Controls
@@ -68,28 +69,11 @@ namespace Microsoft.Phone.Controls
     {
     }
 
-    public class Pivot : FrameworkElement
+    public class Pivot : Selector
     {
-        int selectedIndex;
-
         public object Title { get; set; }
 
         internal List<object> Items { get; } = new List<object>();
-
-        public int SelectedIndex
-        {
-            get { return selectedIndex; }
-            set
-            {
-                if (value != selectedIndex)
-                {
-                    selectedIndex = value;
-                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
-                }
-            }
-        }
-
-        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
         internal override IEnumerable<object> LogicalChildren
         {
@@ -102,10 +86,14 @@ namespace Microsoft.Phone.Controls
         public object Header { get; set; }
     }
 
-    public class ListPicker : FrameworkElement
+    public class ListPicker : Selector
     {
         IEnumerable itemsSource;
-        int selectedIndex = -1;
+
+        public ListPicker()
+        {
+            selectedIndex = -1;
+        }
 
         public object Header { get; set; }
 
@@ -131,25 +119,11 @@ namespace Microsoft.Phone.Controls
             }
         }
 
-        public int SelectedIndex
-        {
-            get { return selectedIndex; }
-            set
-            {
-                if (value != selectedIndex)
-                {
-                    selectedIndex = value;
-                    SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
-                }
-            }
-        }
-
         public object SelectedItem
         {
             get { return selectedIndex < 0 ? null : itemsSource.Cast<object>().ElementAt(selectedIndex); }
         }
 
-        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
     }
 
     public class DateTimeValueChangedEventArgs : EventArgs
