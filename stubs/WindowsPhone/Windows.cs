@@ -194,8 +194,9 @@ namespace System.Windows
         internal static void Show(object task)
         {
             IEnumerable<string> fields = task.GetType().GetProperties()
-                .Where(property => property.GetValue(task) != null)
-                .Select(property => " " + property.Name + "=" + property.GetValue(task));
+                .Select(property => (property.Name, Value: property.GetValue(task)))
+                .Where(field => field.Value != null)
+                .Select(field => " " + field.Name + "=" + field.Value);
             Out.WriteLine(task.GetType().Name + string.Concat(fields));
             PhoneApplicationService.Current.Deactivate();
             PhoneApplicationService.Current.Activate();
